@@ -30,7 +30,7 @@ public class OptionScripts : MonoBehaviour
     {
     }
 
-    // This method is called from the start scene and is used to initialize the correct resolution.
+    // This method is called at the end of SoundManager.Start in the start scene and is used to initialize the correct resolution.
     public static void initializeOptions()
     {
         // The saved or default value is always "widthxheight", so splitting on 'x' gives exactly
@@ -60,6 +60,7 @@ public class OptionScripts : MonoBehaviour
         {
             s.source.volume = volumeFloat;
         }
+        SoundManager.instance.volumeMultiplyer = volumeFloat;
     }
 
     // This method sets the dropdown element to give correct choice of resolution based on the monitor running the program.

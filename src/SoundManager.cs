@@ -29,8 +29,8 @@ public class SoundManager : MonoBehaviour
     public static SoundManager instance;
 
     /// <summary>
-    /// Set to 1 only when the first instance wakes; volumes are recalculated from it on each scene
-    /// load, so changes take effect after the next load.
+    /// Set to 1 when the first instance wakes and then to the saved volume by initializeOptions;
+    /// volumes are recalculated from it on each scene load, so changes take effect after the next load.
     /// </summary>
     public float volumeMultiplyer;
 
@@ -109,6 +109,7 @@ public class SoundManager : MonoBehaviour
         Play("BackgroundWalpaper");
 
         oldScene = "main";
+        OptionScripts.initializeOptions();
     }
 
     void OnLevelWasLoaded(int level)

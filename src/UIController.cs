@@ -42,7 +42,6 @@ public class UIController : MonoBehaviour
         // Resets the time scale first, since pausing may have set it to 0 and the loaded scene
         // would otherwise start frozen.
         Time.timeScale = 1;
-        // Loads the literal "mainMenu", not the mainMenu field.
-        SceneManager.LoadScene("mainMenu");
+        SceneManager.LoadScene(mainMenu);
     }
 }
