@@ -114,7 +114,7 @@ public static class Program
             ShowTree(root, "  ");
         SoundManager sound = SoundManager.instance;
         if (sound != null)
-            Console.WriteLine("playing: " + string.Join(", ", sound.sounds.Where(s => s.source != null && s.source.isPlaying).Select(s => s.name)));
+            Console.WriteLine("playing: " + string.Join(", ", sound.sounds.Where(s => s.source != null && s.source.isPlaying).Select(s => s.name + " " + s.source.volume)));
         PlayerController player = PlayerController.instance;
         if (player != null)
             Console.WriteLine("health " + player.currentHealth + "/" + player.maxHealth + ", weapon " + player.getPlayerWeapon() + ", coins " + LevelManager.instance.currentCoins);

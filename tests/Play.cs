@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -18,9 +19,27 @@ public abstract class Play
         foreach (string command in commands) Program.Execute(command);
     }
 
+    protected static void Collect(params string[] items)
+    {
+        foreach (string item in items) Run("touch Player " + item + "PickUp");
+    }
+
+    /// Opens the inventory, clicks each picture, closes it again.
+    protected static void UseInInventory(params string[] pictures)
+    {
+        Run("press Jump");
+        foreach (string picture in pictures) Run("hover " + picture + "-Pic", "click");
+        Run("hover", "press Jump");
+    }
+
     protected static GameObject Obj(string name) => GameObject.Find(name);
 
-    protected static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+    protected static PlayerController Player => PlayerController.instance;
+
+    protected static InventoryDatabase Data => InventoryDatabase.instance;
+
+    protected static int Active<T>() where T : Component =>
+        Resources.FindObjectsOfTypeAll<T>().Count(c => c.gameObject.activeInHierarchy);
 
     protected static T Field<T>(object target, string field) =>
         (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
