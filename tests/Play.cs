@@ -34,6 +34,8 @@ public abstract class Play
 
     protected static GameObject Obj(string name) => GameObject.Find(name);
 
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
     protected static PlayerController Player => PlayerController.instance;
 
     protected static InventoryDatabase Data => InventoryDatabase.instance;

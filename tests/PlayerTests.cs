@@ -76,7 +76,7 @@ public class PlayerTests : Play
         Run("scene Main");
         Collect("Bazooka");
         for (int i = 0; i < 5; i++) Run("touch Enemy Player", "wait 1.1");
-        Assert.Equal("LoseScreen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("LoseScreen", Scene);
         Assert.False(Data.isBazookaCollected);
     }
 }
