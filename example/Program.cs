@@ -14,7 +14,10 @@ public static class Program
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         string line;
         while ((line = Console.ReadLine()) != null)
-            Execute(line);
+        {
+            try { Execute(line); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("cannot read: " + line); }
+        }
     }
 
     public static void Execute(string line)
