@@ -35,9 +35,13 @@ public class InventoryDatabase : MonoBehaviour
         if (instance == null)
         {
             instance = this;
-            // Finds only active objects; if Inventory starts inactive this is null and Start
-            // throws on activeSelf.
+            // Find sees only active objects, so an Inventory placed inactive is searched for
+            // among all objects, as on a later scene load.
             inventory = GameObject.Find("Inventory");
+            if (inventory == null)
+            {
+                inventory = FindInActiveObjectByName("Inventory");
+            }
         }
         else
         {

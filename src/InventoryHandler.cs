@@ -135,9 +135,8 @@ public class InventoryHandler : MonoBehaviour {
             cursor.transform.localPosition = new Vector2(-3.37f, -1.22f);
             cursor.transform.localScale = cursorScaleBig;
             // After a click on a recharging shield, shieldTried keeps the recharge message on
-            // screen instead of the plain description. It stays there until a successful UseShield
-            // resets shieldTried.
-            if (!PlayerController.instance.shieldDamaged && !shieldTried){
+            // screen instead of the plain description until the shield has recharged.
+            if (!PlayerController.instance.shieldDamaged || !shieldTried){
                 description.text = shieldDescription;
             }
             if (Input.GetMouseButtonDown(0)){

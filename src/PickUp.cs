@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Set itemToCollect in the Inspector to one of the exact strings below; any other value only logs,
-/// and the pickup is still destroyed.
+/// and the pickup is still destroyed, as it is in a scene without inventory data.
 /// </summary>
 public class PickUp : MonoBehaviour
 {
@@ -13,10 +13,13 @@ public class PickUp : MonoBehaviour
     {
         if (collision.tag.Equals("Player"))
         {
-            if (itemToCollect.Equals("Bazooka"))
+            if (FindObjectOfType<InventoryDatabase>() == null)
             {
-                // Each branch looks up the InventoryDatabase when touched; if none exists in the
-                // scene this throws before Destroy runs.
+                // Without inventory data in the scene there is nothing to collect into; the
+                // pickup is still used up below.
+            }
+            else if (itemToCollect.Equals("Bazooka"))
+            {
                 FindObjectOfType<InventoryDatabase>().isBazookaCollected = true;
             } else if (itemToCollect.Equals("Pistol"))
             {

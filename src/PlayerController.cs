@@ -91,8 +91,8 @@ public class PlayerController : MonoBehaviour
 
     private IEnumerator GetSoundManager()
     {
-        // SoundManager is looked up after a one second delay; UseShield or DamageShield called
-        // before then hits a null sound.
+        // SoundManager is looked up after a one second delay; until then, or in a scene without
+        // one, the shield works without its sound.
         yield return new WaitForSeconds(1);
         sound = FindObjectOfType<SoundManager>();
     }
@@ -178,7 +178,7 @@ public class PlayerController : MonoBehaviour
             if (currentHealth <= 0) // You are flatlined
             {
                 gameObject.SetActive(false);
-                GameObject.Find("InventoryData").GetComponent<InventoryDatabase>().DeleteAllData();
+                GameObject.Find("InventoryData")?.GetComponent<InventoryDatabase>().DeleteAllData();
                 SceneManager.LoadScene("LoseScreen");
             }else
             {
@@ -192,9 +192,8 @@ public class PlayerController : MonoBehaviour
     {
         invincible = true;
         yield return new WaitForSeconds(duration);
-        // A hit during an invincibility potion ends it early, since both coroutines clear the same
-        // flag.
-        invincible = false;
+        // An invincibility potion drunk meanwhile keeps the player invincible until it ends.
+        invincible = invincibiltyActive;
     }
 
     IEnumerator InvincibilityPotion(float duration)
@@ -233,9 +232,12 @@ public class PlayerController : MonoBehaviour
     IEnumerator AttackSpeedPotionDuration(float duration, float fireRateOld)
     {
         yield return new WaitForSeconds(duration);
-        // The buff ends by resetting to the weapon defaults, so fireRateOld is not used, and a
-        // weapon swap during the buff also cancels it.
+        // The buff ends by resetting the firerate to the weapon default, so fireRateOld is not
+        // used, and a weapon swap during the buff also cancels it. The damage is kept, so a
+        // running attack boost goes on.
+        int damage = weaponDamage;
         SetPlayerWeapon(activeWeapon);
+        weaponDamage = damage;
         attackSpeedActive = false;
     }
 
@@ -260,8 +262,11 @@ public class PlayerController : MonoBehaviour
     IEnumerator AttackBoostPotionDuration(float duration,int oldDamage)
     {
         yield return new WaitForSeconds(duration);
-        // Reapplying the weapon drops the multiplied damage; oldDamage is not used.
+        // Reapplying the weapon drops the multiplied damage; oldDamage is not used. The firerate
+        // is kept, so a running attack speed buff goes on.
+        float rate = firerate;
         SetPlayerWeapon(activeWeapon);
+        firerate = rate;
         attackBoostActive = false;
     }
 
@@ -269,13 +274,19 @@ public class PlayerController : MonoBehaviour
     {
         if (shieldActivated)
         {
-            sound.Stop("Shield");
+            if (sound != null)
+            {
+                sound.Stop("Shield");
+            }
             shield.SetActive(false);
             shieldActivated = false;
         }
         else
         {
-            sound.Play("Shield");
+            if (sound != null)
+            {
+                sound.Play("Shield");
+            }
             shield.SetActive(true);
             shieldActivated = true;
             shieldAnimator.Play("ActivateShield");
@@ -289,7 +300,10 @@ public class PlayerController : MonoBehaviour
         shieldHealth -= damage;
         if (shieldHealth <= 0)
         {
-            sound.Stop("Shield");
+            if (sound != null)
+            {
+                sound.Stop("Shield");
+            }
             shieldHealth = 5;
             shieldActivated = false;
             shield.SetActive(false);

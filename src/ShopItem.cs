@@ -43,7 +43,8 @@ public class ShopItem : MonoBehaviour
             {
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    if (LevelManager.instance.currentCoins >= itemCost)
+                    // Nothing is sold in a scene without inventory data, which could not keep it.
+                    if (LevelManager.instance.currentCoins >= itemCost && FindObjectOfType<InventoryDatabase>() != null)
                     {
 
                         // Coins are spent before the flags are checked, so an item with no flag

@@ -114,6 +114,11 @@ public class SoundManager : MonoBehaviour
 
     void OnLevelWasLoaded(int level)
     {
+        // A duplicate still waiting to be destroyed gets this too, but never made its sources.
+        if (instance != this)
+        {
+            return;
+        }
         // Despite the name, true only for the "WinScreen" scene.
         bool isWinLoseScene = SceneManager.GetActiveScene().name.Equals("WinScreen");
         bool isGameOverScene = SceneManager.GetActiveScene().name.Equals("LoseScreen");

@@ -77,11 +77,38 @@ public class InventoryTests : Play
     }
 
     [Fact]
+    public void OverlappingBuffsDoNotCutEachOtherShort()
+    {
+        Run("scene Main");
+        Collect("Attack", "Attackspeed", "InvinciblePotion");
+        Run("touch Enemy Player");
+        UseInInventory("AttackSpeed", "Invincible");
+        Run("wait 1.1", "touch Enemy Player");
+        Assert.Equal(8, Player.currentHealth);
+
+        Run("wait 4");
+        UseInInventory("Attack");
+        Run("wait 5.5");
+        Assert.Equal((50, 0.3f), (Player.weaponDamage, Player.firerate));
+    }
+
+    [Fact]
+    public void AnInventoryPlacedInactiveInTheFirstSceneStillOpens()
+    {
+        // The level's Inventory is hidden by now, as if placed inactive, when new data wakes.
+        Run("scene Main");
+        Object.Destroy(Obj("InventoryData"));
+        Scenes.Add<InventoryDatabase>(new GameObject("InventoryData"));
+        Run("wait 0.1", "press Jump");
+        Assert.NotNull(Obj("Inventory"));
+        Assert.True(Player.frozen);
+    }
+
+    [Fact]
     public void TheShieldTakesHitsBreaksAndIsBackAfterFifteenSeconds()
     {
         Run("scene Main");
         Collect("Shield");
-        Run("wait 1");
         UseInInventory("Shield");
         Assert.NotNull(Obj("EnergyShield"));
 

@@ -33,6 +33,20 @@ public class WorldTests : Play
     }
 
     [Fact]
+    public void WithoutInventoryDataPickUpsAreUsedUpNothingIsSoldAndDeathStillEndsTheGame()
+    {
+        Run("scene Main");
+        Object.Destroy(Obj("InventoryData"));
+        Collect("Bazooka");
+        Assert.Null(Obj("BazookaPickUp"));
+        Run("touch Player Shop", "key E");
+        Assert.Equal(50, LevelManager.instance.currentCoins);
+
+        for (int i = 0; i < 5; i++) Run("touch Enemy Player", "wait 1.1");
+        Assert.Equal("LoseScreen", Scene);
+    }
+
+    [Fact]
     public void TheShopSellsWithEnoughCoinsUntilSoldOut()
     {
         Run("scene Main", "touch Player Shop", "key E");
