@@ -154,8 +154,8 @@ public class InventoryHandler : MonoBehaviour {
             }
                 
         }
-        // Consumable slots only react once Test has activated their picture, which happens when
-        // the count was above zero at the last Refresh.
+        // Consumable slots only react once ShowCollectedItems has activated their picture, which
+        // happens when the count was above zero at the last Refresh.
         if (healthPic.activeSelf){
             // The count label is rewritten every frame, so using an item shows the lower number
             // right away.
@@ -259,14 +259,14 @@ public class InventoryHandler : MonoBehaviour {
         attackBoosts = inventoryDB.attackBoosts;
         attackSpeedups = inventoryDB.attackSpeedups;
         
-        StartCoroutine(Test());
+        StartCoroutine(ShowCollectedItems());
     }
 
     /// <summary>
     /// The pictures and weapon labels are switched on only after the current frame has finished
     /// rendering. This runs one frame after Refresh.
     /// </summary>
-    private IEnumerator Test(){
+    private IEnumerator ShowCollectedItems(){
         yield return new WaitForEndOfFrame();
         // This only switches pictures on. A count that drops to zero leaves its picture active,
         // and the slot then reads "0x".
