@@ -31,7 +31,7 @@ public class InventoryHandler : MonoBehaviour {
 
     private Text description;
     // Descriptions showed in the inventory
-    private static string unmarkedDescrition, akDescription, bazookaDescription, pistolDescription,
+    private static string unmarkedDescription, akDescription, bazookaDescription, pistolDescription,
         shieldDescription, healthPackDescription, speedBoostDescription, healthUpDescription, attackDescription,
         invincibleDescription, attackSpeedDescription;
 
@@ -71,7 +71,7 @@ public class InventoryHandler : MonoBehaviour {
         
         description = GameObject.Find("Description").GetComponent<Text>();
 
-        unmarkedDescrition = description.text; // Cursor is not pointing at item
+        unmarkedDescription = description.text; // Cursor is not pointing at item
         akDescription = "Ah -- Die allzuverlässige AK-64. Für jede Situation gut geeignet.";
         bazookaDescription = "Eine grosse Waffe um grossen Schaden zu verursachen. Allerdings schlecht geeignet wenn du umzingelt bist.";
         pistolDescription = "Mit diesem schicken Teil kannst du ordentlich Schaden auf kurze Distanz raushauen!";
@@ -98,7 +98,7 @@ public class InventoryHandler : MonoBehaviour {
             cursor.SetActive(false);
             // When the mouse is not over the inventory, the text captured in Start comes back. The
             // item blocks below can still overwrite it in the same frame.
-            description.text = unmarkedDescrition;
+            description.text = unmarkedDescription;
         }
         
         if (isMouseOverAK){
@@ -487,7 +487,7 @@ public class InventoryHandler : MonoBehaviour {
     // variable for the time in seconds the player becomes invincible
     [SerializeField] private float invincibilityPotionDuration;
     private void UseInvincibilityBuff(){
-        if (invinciblePotions > 0 && !PlayerController.instance.invincibiltyActive){
+        if (invinciblePotions > 0 && !PlayerController.instance.invincibilityActive){
             invinciblePotions--;
             inventoryDB.invinciblePotions = invinciblePotions;
             FindObjectOfType<PlayerController>().InvincibilityBuff(invincibilityPotionDuration);

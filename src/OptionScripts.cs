@@ -60,7 +60,7 @@ public class OptionScripts : MonoBehaviour
         {
             s.source.volume = volumeFloat;
         }
-        SoundManager.instance.volumeMultiplyer = volumeFloat;
+        SoundManager.instance.volumeMultiplier = volumeFloat;
     }
 
     // This method sets the dropdown element to give correct choice of resolution based on the monitor running the program.
@@ -174,7 +174,7 @@ public class OptionScripts : MonoBehaviour
 
         // The slider value is saved and also handed to SoundManager as its multiplier; the sound
         // sources themselves are not updated here.
-        SoundManager.instance.volumeMultiplyer = sl.value;
+        SoundManager.instance.volumeMultiplier = sl.value;
     }
 
     // The exit option button.

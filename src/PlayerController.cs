@@ -21,7 +21,7 @@ public class PlayerController : MonoBehaviour
     [HideInInspector]
     public bool attackBoostActive;
     [HideInInspector]
-    public bool invincibiltyActive;
+    public bool invincibilityActive;
 
 
     public bool frozen;
@@ -72,7 +72,7 @@ public class PlayerController : MonoBehaviour
             activeWeapon = data.playerWeapon;
             // Waits one frame before setting the weapon so that other objects' Start has run
             // first.
-            StartCoroutine(SartWeapon());
+            StartCoroutine(StartWeapon());
         }
         //Shield constants
         shieldDamaged = false;
@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour
         weapon = FindObjectOfType<WeaponAim>();
         oldFrozen = frozen = false;
         // Both copies are set to the same value so Update does not push a firerate change on the
-        // first frame; SartWeapon later changes firerate and triggers that push.
+        // first frame; StartWeapon later changes firerate and triggers that push.
         oldFirerate = firerate = 0.3f;
     }
 
@@ -96,7 +96,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(1);
         sound = FindObjectOfType<SoundManager>();
     }
-    private IEnumerator SartWeapon()
+    private IEnumerator StartWeapon()
     {
         yield return new WaitForEndOfFrame();
         SetPlayerWeapon(activeWeapon);
@@ -193,7 +193,7 @@ public class PlayerController : MonoBehaviour
         invincible = true;
         yield return new WaitForSeconds(duration);
         // An invincibility potion drunk meanwhile keeps the player invincible until it ends.
-        invincible = invincibiltyActive;
+        invincible = invincibilityActive;
     }
 
     IEnumerator InvincibilityPotion(float duration)
@@ -201,7 +201,7 @@ public class PlayerController : MonoBehaviour
         invincible = true;
         yield return new WaitForSeconds(duration);
         invincible = false;
-        invincibiltyActive = false;
+        invincibilityActive = false;
     }
 
     // Heals the player
@@ -244,7 +244,7 @@ public class PlayerController : MonoBehaviour
 
     public void InvincibilityBuff(float invincibilityPotionDuration)
     {
-        invincibiltyActive = true;
+        invincibilityActive = true;
         StartCoroutine(InvincibilityPotion(invincibilityPotionDuration));
         StartCoroutine(BuffDisplay.instance.InvincibilityPotionDisplay(invincibilityPotionDuration));
     }
@@ -252,10 +252,10 @@ public class PlayerController : MonoBehaviour
     public void AttackBoost(float attackBoostPotionDuration, int attackBoostDamage)
     {
         attackBoostActive = true;
-        int olDamage = weaponDamage;
+        int oldDamage = weaponDamage;
         // attackBoostDamage is a multiplier, not an addition: 25 with a 2 boost gives 50.
         weaponDamage *= attackBoostDamage;
-        StartCoroutine(AttackBoostPotionDuration(attackBoostPotionDuration,olDamage));
+        StartCoroutine(AttackBoostPotionDuration(attackBoostPotionDuration,oldDamage));
         StartCoroutine(BuffDisplay.instance.AttackBoostPotionDurationDisplay(attackBoostPotionDuration));
     }
 

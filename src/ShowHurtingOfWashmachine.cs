@@ -23,7 +23,7 @@ public class ShowHurtingOfWashmachine : MonoBehaviour
     /// <summary>
     /// Spilling-water looks: index 0 is used while state is 1, index 1 for any state of 2 or more.
     /// </summary>
-    private List<string[]> create_puddies = new List<string[]>();
+    private List<string[]> create_puddles = new List<string[]>();
 
     private static ShowHurtingOfWashmachine instance;
 
@@ -295,7 +295,7 @@ public class ShowHurtingOfWashmachine : MonoBehaviour
             "hole"
         });
 
-        create_puddies.Add(new string[] { " water spilling out",
+        create_puddles.Add(new string[] { " water spilling out",
             "door cover opened",
             "glas #1",
             "orange annoyed",
@@ -340,7 +340,7 @@ public class ShowHurtingOfWashmachine : MonoBehaviour
             "water 2 3rds"
         });
 
-        create_puddies.Add(new string[] { " water spilling out",
+        create_puddles.Add(new string[] { " water spilling out",
             "door cover opened",
             "glas #1",
             "red angry",
@@ -434,11 +434,11 @@ public class ShowHurtingOfWashmachine : MonoBehaviour
         // a second.
         if (state == 1)
         {
-            renderMachine(create_puddies, 0);
+            renderMachine(create_puddles, 0);
         }
         if (state >= 2)
         {
-            renderMachine(create_puddies, 1);
+            renderMachine(create_puddles, 1);
         }
 
         // Each call starts its own coroutine; overlapping calls each restore the look a second

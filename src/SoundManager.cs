@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour
     /// Set to 1 when the first instance wakes and then to the saved volume by initializeOptions;
     /// volumes are recalculated from it on each scene load, so changes take effect after the next load.
     /// </summary>
-    public float volumeMultiplyer;
+    public float volumeMultiplier;
 
     /// <summary>
     /// Remembers which music group last played ("main", "boss" or "winLoose") so returning to a
@@ -45,7 +45,7 @@ public class SoundManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
-            volumeMultiplyer = 1f;
+            volumeMultiplier = 1f;
         }
         else
         {
@@ -102,7 +102,7 @@ public class SoundManager : MonoBehaviour
             // NullReferenceException on source.
             s.source = gameObject.AddComponent<AudioSource>();
             s.source.clip = s.audio;
-            s.source.volume = s.volume * volumeMultiplyer;
+            s.source.volume = s.volume * volumeMultiplier;
             s.source.pitch = s.speed;
             s.source.loop = s.loop;
         }
@@ -125,7 +125,7 @@ public class SoundManager : MonoBehaviour
         foreach (Sound s in sounds)
         {
             s.source.clip = s.audio;
-            s.source.volume = s.volume * volumeMultiplyer;
+            s.source.volume = s.volume * volumeMultiplier;
             s.source.pitch = s.speed;
             s.source.loop = s.loop;
         }
