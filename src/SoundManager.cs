@@ -119,8 +119,7 @@ public class SoundManager : MonoBehaviour
         {
             return;
         }
-        // Despite the name, true only for the "WinScreen" scene.
-        bool isWinLoseScene = SceneManager.GetActiveScene().name.Equals("WinScreen");
+        bool isWinScene = SceneManager.GetActiveScene().name.Equals("WinScreen");
         bool isGameOverScene = SceneManager.GetActiveScene().name.Equals("LoseScreen");
         foreach (Sound s in sounds)
         {
@@ -139,13 +138,13 @@ public class SoundManager : MonoBehaviour
             // sound does not carry over.
             Stop("Shield");
         }
-        else if (isWinLoseScene || isGameOverScene)
+        else if (isWinScene || isGameOverScene)
         {
             oldScene = "winLoose";
             Stop("BackgroundWalpaper");
             Stop("BossFightMusic");
             Stop("Shield");
-            if (isWinLoseScene)
+            if (isWinScene)
             {
                 Play("Yay");
             }
