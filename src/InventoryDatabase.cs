@@ -80,7 +80,7 @@ public class InventoryDatabase : MonoBehaviour
     {
         // FindObjectsOfTypeAll also returns inactive objects and assets; the HideFlags check skips
         // internal and hidden ones.
-        Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>() as Transform[];
+        Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>();
         for (int i = 0; i < objs.Length; i++)
         {
             if (objs[i].hideFlags == HideFlags.None)

@@ -141,7 +141,7 @@ public class OptionScripts : MonoBehaviour
     {
         // The name is matched exactly as written here; if no sound has this name, Find returns
         // null and the next line throws.
-        Sound s = System.Array.Find((SoundManager.instance.sounds), sound => sound.name == "BackgroundWalpaper");
+        Sound s = System.Array.Find(SoundManager.instance.sounds, sound => sound.name == "BackgroundWalpaper");
         s.source.volume = s.volume * sl.value;
     }
 

@@ -105,7 +105,7 @@ public class PlayerController : MonoBehaviour
     void Update()
     {
         //Working with material (GUI)
-        relativeHealth = (float)currentHealth / (float)maxHealth;
+        relativeHealth = (float)currentHealth / maxHealth;
         healthmaterial.SetFloat("_Health", relativeHealth);
 
         // Pushes firerate to the weapon only when it changed, so buffs and weapon switches just
